@@ -1,0 +1,57 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using ControlFreak2;
+
+public class KillPush : MonoBehaviour
+{
+    public KillPush Script;
+    public AIWalkingTest ScriptLol;
+    public GameObject Move;
+    public PlayerScriptByWelrerio PlayerController;
+    public GameObject Player;
+    public Animation NPCAnim;
+    public GameObject NPC;
+    public AudioSource HighSound;
+    public AudioSource LowSound;
+    public Animator NPCAnimator;
+    [Range(0.5f, 10.0f)]
+    public float Distance;
+    public AudioSource KnifeSound;
+    // Update is called once per frame
+    void Update()
+    {
+         if (Vector3.Distance(Player.transform.position, NPC.transform.position) < Distance)
+            {
+                if (CF2Input.GetKeyDown(KeyCode.F))
+                    {
+                        StartCoroutine(Kill());
+                    }
+                    
+            }
+    }
+
+    IEnumerator Kill()
+    {
+        NPCAnimator.enabled = true;
+        NPCAnim.enabled = true;
+        PlayerController.ICanMove = false;
+        Player.transform.LookAt(NPC.transform);
+        yield return new WaitForSeconds(0.35f);
+        LowSound.Play();
+        HighSound.Stop();
+        PlayerController.IdleAnim = "f02_pushA_00";
+        NPC.GetComponent<Animation>().Play("f02_pushB_00");
+        KnifeSound.Play();
+        yield return new WaitForSeconds(5.5f);
+        PlayerController.IdleAnim = "f02_snapIdle_00";
+        PlayerController.WalkAnim = "f02_snapWalk_00";
+        PlayerController.SprintAnim = "f02_sixRun_00";
+        Move.SetActive(true);
+        this.enabled = false;
+        yield return new WaitForSeconds(0.8f);
+        PlayerController.ICanMove = true;
+        NPCAnimator.enabled = false;
+        NPCAnim.enabled = false;
+    }
+}
