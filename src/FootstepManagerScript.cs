@@ -10,7 +10,7 @@ public class FootstepManagerScript : MonoBehaviour
     {
         if (other.CompareTag("FootstepCollider") )
         {
-            _audioSource.PlayOneShot(_audioClips[Random.Range(1, _audioClips.Length)]);
+            _audioSource.PlayOneShot(_audioClips[Random.Range(0, _audioClips.Length)]);
         }
 
         
