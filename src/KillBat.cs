@@ -22,12 +22,13 @@ public class KillBat : MonoBehaviour
     [Range(0.5f, 10.0f)]
     public float Distance;
     public AudioSource KnifeSound;
+    bool killing;
     // Update is called once per frame
     void Update()
     {
          if (Vector3.Distance(Player.transform.position, NPC.transform.position) < Distance)
             {
-                if (CF2Input.GetKeyDown(KeyCode.F))
+                if (CF2Input.GetKeyDown(KeyCode.F) && !killing)
                     {
                         StartCoroutine(Kill());
                     }
@@ -37,6 +38,7 @@ public class KillBat : MonoBehaviour
 
     IEnumerator Kill()
     {
+        killing = true;
         NPCAnimator.enabled = true;
         NPCAnim.enabled = true;
         PlayerController.ICanMove = false;

@@ -18,12 +18,13 @@ public class KillPush : MonoBehaviour
     [Range(0.5f, 10.0f)]
     public float Distance;
     public AudioSource KnifeSound;
+    bool killing;
     // Update is called once per frame
     void Update()
     {
          if (Vector3.Distance(Player.transform.position, NPC.transform.position) < Distance)
             {
-                if (CF2Input.GetKeyDown(KeyCode.F))
+                if (CF2Input.GetKeyDown(KeyCode.F) && !killing)
                     {
                         StartCoroutine(Kill());
                     }
@@ -33,6 +34,7 @@ public class KillPush : MonoBehaviour
 
     IEnumerator Kill()
     {
+        killing = true;
         NPCAnimator.enabled = true;
         NPCAnim.enabled = true;
         PlayerController.ICanMove = false;

@@ -11,16 +11,18 @@ public class laugh : MonoBehaviour
     public AudioSource HighSound;
     public AudioSource LowSound;
     public AudioSource laughSound;
+    bool laughing;
     // Update is called once per frame
     void Update()
     {
-        if (CF2Input.GetKeyDown(KeyCode.L)) 
+        if (CF2Input.GetKeyDown(KeyCode.L) && !laughing)
         {
             StartCoroutine(Laugh());
         }
     }
     IEnumerator Laugh ()
     {
+        laughing = true;
         PlayerController.ICanMove = false;
         LowSound.Stop();
         HighSound.Stop();
@@ -41,5 +43,6 @@ public class laugh : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         laughSound.Stop();
         PlayerController.ICanMove = true;
+        laughing = false;
     }
 }

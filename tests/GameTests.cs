@@ -108,12 +108,13 @@ public class KillTests : InTheScene
         Assert.Equal("f02_batLowSanityA_00", Anim("Player"));
         Assert.Equal("f02_batLowSanityB_00", Anim("Victim"));
         Assert.True(On("Blood") && On("BloodyUniform"));
-        Play("wait 5.5");
+        Play("press F", "wait 5.5");
         Assert.True(On("DragButton") && On("Move"));
         Assert.Equal("f02_snapIdle_00", Anim("Player"));
         Assert.False(C<KillBat>("Victim").enabled || Player.ICanMove);
         Play("wait 0.8", "axis Vertical 1", "wait 0.1");
         Assert.Equal("f02_snapWalk_00", Anim("Player"));
+        Assert.Single(Engine.Log, line => line.StartsWith("KnifeSound"));
     }
 
     [Fact]
@@ -124,11 +125,12 @@ public class KillTests : InTheScene
         Assert.True(Sounds("LowSound"));
         Assert.Equal("f02_pushA_00", Anim("Player"));
         Assert.Equal("f02_pushB_00", Anim("Victim2"));
-        Play("wait 5.5");
+        Play("press F", "wait 5.5");
         Assert.True(On("Move"));
         Assert.False(C<KillPush>("Victim2").enabled);
         Play("wait 0.8", "axis Horizontal 1", "hold LeftShift", "wait 0.1");
         Assert.Equal("f02_sixRun_00", Anim("Player"));
+        Assert.Single(Engine.Log, line => line.StartsWith("KnifeSound"));
     }
 
     [Fact]
@@ -172,6 +174,8 @@ public class KillTests : InTheScene
         Play("wait 8.1");
         Assert.Equal("f02_idleLively_00", Anim("Player"));
         Assert.True(Sounds("HighSound") && Player.ICanMove);
+        Play("press L", "wait 2.3", "press L", "wait 0.5");
+        Assert.Equal("f02_laugh_02", Anim("Player"));
     }
 }
 
